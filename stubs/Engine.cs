@@ -149,6 +149,7 @@ namespace UnityEngine
         /// <summary>Runs one frame; returns whether a scene was loaded at its end.</summary>
         public static bool Frame()
         {
+            Load();
             Time.deltaTime = FrameTime * Time.timeScale;
             Awaken();
             foreach (var script in Scripts().Where(s => s.enabled && !s.started && s.gameObject.activeInHierarchy))
@@ -160,6 +161,12 @@ namespace UnityEngine
             foreach (var script in Scripts().Where(s => s.started))
                 if (script.enabled && script.gameObject.activeInHierarchy) script.Send("Update");
             foreach (var script in Scripts()) script.Tick();
+            return Load();
+        }
+
+        // A load asked during a frame takes effect at its end; one asked between frames, before the next.
+        static bool Load()
+        {
             if (pending == null) return false;
             objects = new List<GameObject>();
             loadedScene = pending.Value;

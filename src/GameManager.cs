@@ -46,6 +46,7 @@ public class GameManager : MonoBehaviour {
     private void Start()
     {
         levelCleared = false;
+        GameOver = false;
         ActiveVehicle = GameObject.FindGameObjectWithTag("vehical");
         BgMusic =GameObject.FindGameObjectWithTag("BGMUSIC");
         onceclear = false;
@@ -109,9 +110,8 @@ public class GameManager : MonoBehaviour {
             admob_mannager.Instance.ShowInstantiate();
 
         }
-        // GameOver is static and is not reset in Start, so it stays true across scene loads until
-        // level clear sets it false; this block repeats every frame while true, including the ad
-        // call.
+        // GameOver is static and reset in Start; this block repeats every frame while true,
+        // including the ad call.
         if (GameOver)//if game over boolean true
         {
             ActiveVehicle.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;

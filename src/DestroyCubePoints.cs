@@ -45,8 +45,8 @@ public class DestroyCubePoints : MonoBehaviour {
         // i is still 0 here, so only the first cube is highlighted at start; an empty CubePoints
         // array throws here.
         CubePoints[i].gameObject.GetComponent<MeshRenderer>().materials = Green;
-        // Integer division happens before the float conversion, so 7 cubes give 3, not 3.5.
-        CubesLenght = CubePoints.Length/2;
+        // A float division, so 7 cubes give 3.5.
+        CubesLenght = CubePoints.Length/2f;
         print("cubeslength is" + CubesLenght);
     }
 

@@ -32,9 +32,6 @@ namespace UnityStandardAssets.Utility
         void Start()
         {
 
-            // Every saved preference, including the score, is wiped on each menu start, so the
-            // default block below always runs.
-            PlayerPrefs.DeleteAll();
             if (!PlayerPrefs.HasKey("Defaultsetting"))
             {//set the default settings for the first time for the audio 
                 PlayerPrefs.SetFloat("MusicVolume", 0.5f);

@@ -46,7 +46,7 @@ public class MissionSelection : MonoBehaviour {
 		TotalCoinsShow = GameObject.FindGameObjectWithTag ("CoinsText");
 		// A missing "Score" key reads as 0, so a fresh install shows 0 coins.
 		TotalCoinsShow.GetComponent<Text> ().text =string.Empty + PlayerPrefs.GetInt ("Score");
-		// Only the first object tagged "BuyPannel" is found; BuyNoButton hides just that one.
+		// Only the first object tagged "BuyPannel" is found.
 		ActiveBuyPannel = GameObject.FindGameObjectWithTag ("BuyPannel");
 
 		// Set to 1 by the game scene when returning, so the player lands back on the car panel
@@ -250,6 +250,7 @@ public class MissionSelection : MonoBehaviour {
 		
 		NotEnoughCash.SetActive(false);
 		buy_pannls[CurrentBuyPanel].SetActive(false);
+		MainGaragBackButon.SetActive(true);
 		BuyCoinsPannel.SetActive(true);
 	}
 	//back button from the ask yes or no pannel
@@ -263,7 +264,7 @@ public class MissionSelection : MonoBehaviour {
 	public void BuyNoButton()
 	{
 				Sound.PlayOneShot (Button_Click);
-				ActiveBuyPannel.SetActive (false);
+				buy_pannls[CurrentBuyPanel].SetActive (false);
 				MainGaragePannel.SetActive (true);
 				MainGaragBackButon.SetActive (true);
 	}

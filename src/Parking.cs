@@ -40,7 +40,8 @@ public class Parking : MonoBehaviour
 				parkingbar.SetActive(true);
 				// Grows per frame, not per second: at 0.009 the bar reaches 1 after about 112
 				// frames, so fill time depends on frame rate.
-				parkbar+=.009f;
+				if(parkbar<1f)
+					parkbar+=.009f;
 				parkPanel.GetComponent<Image>().fillAmount = parkbar;
 						Debug.DrawRay(transform.position,-transform.up,Color.green);
 						RaYCasted = true;

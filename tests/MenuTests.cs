@@ -106,6 +106,8 @@ public class MenuTests : Play
         Assert.False(Shown("BuyPanel0"));
         Assert.True(Shown("MainGaragePanel"));
         Assert.True(Shown("GarageBackButton"));
+        Do("click Buy0");
+        Assert.True(Shown("BuyPanel0"));
     }
 
     [Fact]

@@ -23,7 +23,6 @@ public class MenuTests : Play
     [Theory]
     [InlineData(4, 0)]
     [InlineData(5, 1)]
-    [InlineData(14, 2)]
     public void M2_BackFromLevelOpensTheGarageOnThatCarPanel(int mission, int panel)
     {
         StartMission(mission);

@@ -13,15 +13,15 @@ public class DestroyCubePoints : MonoBehaviour {
     public AudioClip CrashSound;
     public AudioClip CheckPointClearSound;
     public AudioSource Audiosource;
-    int i;
-    float CubesLenght;
+    int CurrentCube;
+    float HalfCubeCount;
     public GameObject vehicle;
 
     public GameObject RewardPannel;//panel on whhich text will be shown
     public GameObject ContinueButton;//for continue button(disbaled or enabled according to cube points achieved)
     public GameObject coins100;// option to continu the game by cedicting after collecting score of 100
     public GameObject watchvideo;//continu the game by watchin video
-    GameObject GameManagerrr;
+    GameObject GameManagerObject;
     public bool IsRewardAvail;
     public static DestroyCubePoints CubePointsScript;
     public static bool IsResetTime;
@@ -41,13 +41,13 @@ public class DestroyCubePoints : MonoBehaviour {
         ContinueButton.GetComponent<Button>().interactable = false;
         coins100.GetComponent<Button>().interactable = false;
         
-        GameManagerrr= GameObject.FindGameObjectWithTag("Manager");
-        // i is still 0 here, so only the first cube is highlighted at start; an empty CubePoints
-        // array throws here.
-        CubePoints[i].gameObject.GetComponent<MeshRenderer>().materials = Green;
+        GameManagerObject= GameObject.FindGameObjectWithTag("Manager");
+        // CurrentCube is still 0 here, so only the first cube is highlighted at start; an empty
+        // CubePoints array throws here.
+        CubePoints[CurrentCube].gameObject.GetComponent<MeshRenderer>().materials = Green;
         // A float division, so 7 cubes give 3.5.
-        CubesLenght = CubePoints.Length/2f;
-        print("cubeslength is" + CubesLenght);
+        HalfCubeCount = CubePoints.Length/2f;
+        print("cubeslength is" + HalfCubeCount);
     }
 
     // Update is called once per frame
@@ -64,12 +64,13 @@ public class DestroyCubePoints : MonoBehaviour {
         if (Cpoint.tag == "CubePoint")
         {
             Audiosource.PlayOneShot(CheckPointClearSound);
-            CubePoints[i].gameObject.SetActive(false);
-            i++;
-            // Guards the last cube; after it i equals the array length and nothing is highlighted.
-            if (i < CubePoints.Length)
+            CubePoints[CurrentCube].gameObject.SetActive(false);
+            CurrentCube++;
+            // Guards the last cube; after it CurrentCube equals the array length and nothing is
+            // highlighted.
+            if (CurrentCube < CubePoints.Length)
             {
-                CubePoints[i].gameObject.GetComponent<MeshRenderer>().materials = Green;
+                CubePoints[CurrentCube].gameObject.GetComponent<MeshRenderer>().materials = Green;
             }
         }
 
@@ -84,7 +85,7 @@ public class DestroyCubePoints : MonoBehaviour {
             {
                 // Fewer than half the cubes cleared means game over; half or more offers the
                 // continue panel.
-                if (i < CubesLenght)
+                if (CurrentCube < HalfCubeCount)
                 {
                     Invoke("GameOverActive", 0f);
                 }

@@ -78,7 +78,7 @@ public class GameManager : MonoBehaviour {
     /// <summary>
     /// Resumes the timer after StopTime; must not be called while it is already running.
     /// </summary>
-    public void RestartCouritinn() 
+    public void RestartCoroutine() 
     {
         StartCoroutine(timestart());
     }

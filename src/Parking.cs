@@ -9,7 +9,7 @@ public class Parking : MonoBehaviour
 	static public Parking ParkingScript = null;
 
 	public bool RaYCasted;
-	GameObject ParkPointMaterial;
+	GameObject ParkPoint;
 	public Material[] Green;
 	public Material[] Orange;
 	public float parkbar;
@@ -21,8 +21,8 @@ public class Parking : MonoBehaviour
 	{
 
 		ParkingScript = this;
-		ParkPointMaterial = GameObject.FindGameObjectWithTag("ParkPoint");
-		ParkPointMaterial.GetComponent<MeshRenderer> ().materials = Orange;
+		ParkPoint = GameObject.FindGameObjectWithTag("ParkPoint");
+		ParkPoint.GetComponent<MeshRenderer> ().materials = Orange;
 		parkbar = 0f;
 		parkPanel.GetComponent<Image>().fillAmount = 0f;
 		parkingbar.SetActive (false);
@@ -45,7 +45,7 @@ public class Parking : MonoBehaviour
 				parkPanel.GetComponent<Image>().fillAmount = parkbar;
 						Debug.DrawRay(transform.position,-transform.up,Color.green);
 						RaYCasted = true;
-						ParkPointMaterial.GetComponent<MeshRenderer> ().materials = Green;
+						ParkPoint.GetComponent<MeshRenderer> ().materials = Green;
 						// A new Invoke is queued every frame on the spot, so CheckParking runs
 						// many times, each 3 seconds later.
 						Invoke("CheckParking",3);
@@ -61,7 +61,7 @@ public class Parking : MonoBehaviour
 						parkbar -=.009f;
 					}
 						RaYCasted = false;
-						ParkPointMaterial.GetComponent<MeshRenderer> ().materials = Orange;
+						ParkPoint.GetComponent<MeshRenderer> ().materials = Orange;
 				}
 
 			}

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 public class RewardVideoChecker : MonoBehaviour {
 	public GameObject ContinueButton;//continue button to reset time waste
 	public bool showRewardVideo;//check to see how to continue
-	GameObject Vehicl;
+	GameObject Vehicle;
 
 	public AudioClip ButtonClick;
 	public AudioSource Sound;
@@ -16,7 +16,7 @@ public class RewardVideoChecker : MonoBehaviour {
 	{
 
 		showRewardVideo = false;
-		Vehicl = GameObject.FindGameObjectWithTag ("vehical");
+		Vehicle = GameObject.FindGameObjectWithTag ("vehical");
 		GameManager.ManagerScript.Remaining5Seconds.SetActive (false);
 	}
 	
@@ -50,7 +50,7 @@ public class RewardVideoChecker : MonoBehaviour {
 		Sound.PlayOneShot (ButtonClick);
 		GameManager.ManagerScript.Remaining5Seconds.SetActive (true);
 		// Frees the vehicle so it can move again after the continue.
-		Vehicl.GetComponent<Rigidbody> ().constraints =  RigidbodyConstraints.None;
+		Vehicle.GetComponent<Rigidbody> ().constraints =  RigidbodyConstraints.None;
 		DestroyCubePoints.CubePointsScript.RewardPannel.SetActive (false);
 		ContinueButton.GetComponent<Button>().interactable = false;
 		// Raised for the 5-second countdown, then lowered in Retag before the game timer restarts.
@@ -63,7 +63,7 @@ public class RewardVideoChecker : MonoBehaviour {
 	void Retag()
 	{
 		DestroyCubePoints.IsResetTime = false;
-		GameManager.ManagerScript.RestartCouritinn ();
+		GameManager.ManagerScript.RestartCoroutine ();
 		GameManager.ManagerScript.Remaining5Seconds.SetActive (false);
 	}
 }

@@ -49,15 +49,14 @@ namespace UnityStandardAssets.Utility
             MusicSlider.value = MusicVolumeValue;
             SoundSlider.value = SoundVolumeValue;
 
-            // The sound slider saves SoundVolume; the music slider calls the similarly named
-            // checksoundvalue, which saves MusicVolume.
+            // The sound slider saves SoundVolume; the music slider saves MusicVolume.
             SoundSlider.onValueChanged.AddListener((float a) => //listners to update the volume values for the audio as soon as player change the slider values in the game
              {
                  checkSoundValue();
              });
             MusicSlider.onValueChanged.AddListener((float a) =>
             {
-                checksoundvalue();
+                checkMusicValue();
             });
 
                 admob_mannager.Instance.Showbanner();
@@ -68,7 +67,7 @@ namespace UnityStandardAssets.Utility
             PlayerPrefs.SetFloat("SoundVolume", SoundSlider.value);
             SoundVolumeValue = PlayerPrefs.GetFloat("SoundVolume");
         }
-        public void checksoundvalue()
+        public void checkMusicValue()
         {
             PlayerPrefs.SetFloat("MusicVolume", MusicSlider.value);
             MusicVolumeValue = PlayerPrefs.GetFloat("MusicVolume");

@@ -44,7 +44,7 @@ public class DestroyCubePoints : MonoBehaviour {
         GameManagerObject= GameObject.FindGameObjectWithTag("Manager");
         // CurrentCube is still 0 here, so only the first cube is highlighted at start; an empty
         // CubePoints array throws here.
-        CubePoints[CurrentCube].gameObject.GetComponent<MeshRenderer>().materials = Green;
+        CubePoints[CurrentCube].GetComponent<MeshRenderer>().materials = Green;
         // A float division, so 7 cubes give 3.5.
         HalfCubeCount = CubePoints.Length/2f;
         print("cubeslength is" + HalfCubeCount);
@@ -64,13 +64,13 @@ public class DestroyCubePoints : MonoBehaviour {
         if (Cpoint.tag == "CubePoint")
         {
             Audiosource.PlayOneShot(CheckPointClearSound);
-            CubePoints[CurrentCube].gameObject.SetActive(false);
+            CubePoints[CurrentCube].SetActive(false);
             CurrentCube++;
             // Guards the last cube; after it CurrentCube equals the array length and nothing is
             // highlighted.
             if (CurrentCube < CubePoints.Length)
             {
-                CubePoints[CurrentCube].gameObject.GetComponent<MeshRenderer>().materials = Green;
+                CubePoints[CurrentCube].GetComponent<MeshRenderer>().materials = Green;
             }
         }
 

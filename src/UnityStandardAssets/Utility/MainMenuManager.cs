@@ -96,7 +96,7 @@ namespace UnityStandardAssets.Utility
             {
                 if (CarImgs[i].activeInHierarchy)
                 {
-                    ShowCam.gameObject.GetComponent<SmoothFollow>().target = CarPositions[i];
+                    ShowCam.GetComponent<SmoothFollow>().target = CarPositions[i];
                 }
             }
         }

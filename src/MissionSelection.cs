@@ -119,7 +119,7 @@ public class MissionSelection : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// Missions the select.
+	/// Stores the chosen mission and loads the level.
 	/// </summary>
 	/// <param name="missionNumber">Mission number.</param>
 	public void MissionSelect (int missionNumber)

@@ -8,7 +8,7 @@ public class LevelTests : Play
     static float ParkBar => GameObject.Find("ParkBar").GetComponent<UnityEngine.UI.Image>().fillAmount;
 
     [Fact]
-    public void G1_OnlyTheChosenMissionPlaysAndTheTimerCounts()
+    public void OnlyTheChosenMissionPlaysAndTheTimerCounts()
     {
         PlayerPrefs.SetInt("Score", 40);
         StartMission(7);
@@ -20,7 +20,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G2_CheckpointHidesTheCubeAndGreensTheNext()
+    public void CheckpointHidesTheCubeAndGreensTheNext()
     {
         StartMission(0);
         Do("drive Cube0");
@@ -31,7 +31,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G3_BonusPickupIsCountedAndShownTimesFifty()
+    public void BonusPickupIsCountedAndShownTimesFifty()
     {
         StartMission(0);
         Do("drive Bonus");
@@ -40,7 +40,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G4_ParkBarFillsOverTheParkPointAndDrainsOffIt()
+    public void ParkBarFillsOverTheParkPointAndDrainsOffIt()
     {
         StartMission(0);
         Do("drive ParkPoint", "wait 1");
@@ -56,7 +56,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G5_LevelClearAwardsRewardLessSecondsPlusBonus()
+    public void LevelClearAwardsRewardLessSecondsPlusBonus()
     {
         PlayerPrefs.SetInt("Score", 100);
         StartMission(0);
@@ -75,7 +75,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G6_CrashWithFewerThanHalfTheCubesIsGameOver()
+    public void CrashWithFewerThanHalfTheCubesIsGameOver()
     {
         StartMission(0);
         ClearCubes(2);
@@ -88,7 +88,7 @@ public class LevelTests : Play
     [Theory]
     [InlineData(99, false)]
     [InlineData(100, true)]
-    public void G6_CrashWithHalfTheCubesOffersToContinue(int score, bool coinButton)
+    public void CrashWithHalfTheCubesOffersToContinue(int score, bool coinButton)
     {
         PlayerPrefs.SetInt("Score", score);
         StartMission(0);
@@ -105,7 +105,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G6_TrailerCrashIsGameOver()
+    public void TrailerCrashIsGameOver()
     {
         StartMission(0);
         ClearCubes(3);
@@ -115,7 +115,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G7_ContinueWithCoinsIgnoresCrashesForFiveSeconds()
+    public void ContinueWithCoinsIgnoresCrashesForFiveSeconds()
     {
         PlayerPrefs.SetInt("Score", 150);
         StartMission(0);
@@ -138,7 +138,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G7_WatchedVideoEnablesContinue()
+    public void WatchedVideoEnablesContinue()
     {
         StartMission(0);
         ClearCubes(3);
@@ -149,7 +149,7 @@ public class LevelTests : Play
     [Theory]
     [InlineData(300, 0)]
     [InlineData(299, 299)]
-    public void G7_DeductCoinsTakes300FromThreeHundredUp(int score, int left)
+    public void DeductCoinsTakes300FromThreeHundredUp(int score, int left)
     {
         PlayerPrefs.SetInt("Score", score);
         StartMission(0);
@@ -159,7 +159,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G8_PauseResumeRestartAndHome()
+    public void PauseResumeRestartAndHome()
     {
         StartMission(0);
         Do("wait 1.5", "click PauseButton", "wait 2");
@@ -182,7 +182,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void G9_EffectsHideMoveAndTurnBack()
+    public void EffectsHideMoveAndTurnBack()
     {
         StartMission(0);
         Assert.True(Shown("Smoke"));

@@ -7,7 +7,7 @@ public class MenuTests : Play
     static float Volume(string name) => GameObject.Find(name).GetComponent<AudioSource>().volume;
 
     [Fact]
-    public void M1_StartShowsStartPanelCoinsAndOwnership()
+    public void StartShowsStartPanelCoinsAndOwnership()
     {
         Assert.True(Shown("StartPanel"));
         Assert.False(Shown("MainGaragePanel"));
@@ -23,7 +23,7 @@ public class MenuTests : Play
     [Theory]
     [InlineData(4, 0)]
     [InlineData(5, 1)]
-    public void M2_BackFromLevelOpensTheGarageOnThatCarPanel(int mission, int panel)
+    public void BackFromLevelOpensTheGarageOnThatCarPanel(int mission, int panel)
     {
         StartMission(mission);
         Do("click MissionButton");
@@ -36,7 +36,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M3_NavigationBetweenStartGarageAndSettings()
+    public void NavigationBetweenStartGarageAndSettings()
     {
         Do("click StartPlayButton");
         Assert.True(Shown("MainGaragePanel"));
@@ -54,7 +54,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M4_CarSelectShowsOnlyThatPanelAndBackHidesIt()
+    public void CarSelectShowsOnlyThatPanelAndBackHidesIt()
     {
         Do("click StartPlayButton", "click Car0Button", "click Car2Button");
         Assert.Equal(new[] { 2 }, Enumerable.Range(0, 3).Where(n => Shown("CarPanel" + n)));
@@ -63,7 +63,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M5_BuyingACarTakesItsPriceAndSwapsBuyForPlay()
+    public void BuyingACarTakesItsPriceAndSwapsBuyForPlay()
     {
         PlayerPrefs.SetInt("Score", 700);
         Do("click StartPlayButton", "click Car1Button", "click Buy1");
@@ -80,7 +80,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M5_TooFewCoinsBuyNothingAndLeadToTheCoinShop()
+    public void TooFewCoinsBuyNothingAndLeadToTheCoinShop()
     {
         PlayerPrefs.SetInt("Score", 299);
         Do("click StartPlayButton", "click Car0Button", "click Buy0", "click BuyYes");
@@ -96,7 +96,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M5_BackAndNoCloseTheBuyPanel()
+    public void BackAndNoCloseTheBuyPanel()
     {
         Do("click StartPlayButton", "click Car0Button", "click Buy0", "click BuyBack");
         Assert.False(Shown("BuyPanel0"));
@@ -110,7 +110,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M6_CoinShopPanelsOpenAndClose()
+    public void CoinShopPanelsOpenAndClose()
     {
         Do("click BuyCoinsStartButton");
         Assert.True(Shown("BuyCoinsStartPanel"));
@@ -122,7 +122,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M7_SlidersStoreTheVolumesThatMenuAndLevelApply()
+    public void SlidersStoreTheVolumesThatMenuAndLevelApply()
     {
         Do("click SettingButton", "slide MusicSlider 0.2", "slide SoundSlider 0.3");
         Assert.Equal(0.2f, PlayerPrefs.GetFloat("MusicVolume"));
@@ -138,7 +138,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M8_GarageViewerShowsTheChosenCarAndWrapsToTheFirst()
+    public void GarageViewerShowsTheChosenCarAndWrapsToTheFirst()
     {
         Do("click StartPlayButton", "click NextCar", "wait 0.04");
         Assert.True(Shown("CarImg1"));
@@ -152,7 +152,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M9_MissionButtonStoresRewardAndMissionAndLoadsTheLevel()
+    public void MissionButtonStoresRewardAndMissionAndLoadsTheLevel()
     {
         StartMission(7);
         Assert.Equal(1, Engine.loadedScene);
@@ -161,7 +161,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void M10_ShareMoreGamesRateUsAndQuit()
+    public void ShareMoreGamesRateUsAndQuit()
     {
         Do("click ShareButton", "click MoreGamesButton", "click RateUsButton");
         string said = output.ToString();
